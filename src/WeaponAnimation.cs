@@ -228,7 +228,7 @@ public class WeaponAnimation : MonoBehaviour
         CancelInvoke("idle");
         CancelInvoke("loop");
         GetComponent<Animation>().Rewind(ExtraAnimation);
-        GetComponent<Animation>()[ExtraAnimation].speed = TakeInOutSpeed;
+        GetComponent<Animation>()[ExtraAnimation].speed = ExtraAnimationSpeed;
         GetComponent<Animation>()[ExtraAnimation].time = 0;
         GetComponent<Animation>().Play(ExtraAnimation);
         GetComponent<Animation>().wrapMode = WrapMode.Once;
