@@ -3,34 +3,21 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class ETCAxis
-{
-    public string control;
-    public float value;
-    public float sensitivity;
-    public Transform directTransform;
-}
-
 public static class ETCInput
 {
-    static Dictionary<string, ETCAxis> axes = new Dictionary<string, ETCAxis>();
-    static HashSet<string> deactivated = new HashSet<string>();
+    static Dictionary<string, float> values = new(), sensitivities = new();
+    static Dictionary<string, string> controls = new();
+    static Dictionary<string, Transform> directTransforms = new();
+    static HashSet<string> deactivated = new();
 
-    static ETCAxis Axis(string name)
-    {
-        if (!axes.ContainsKey(name))
-            axes[name] = new ETCAxis();
-        return axes[name];
-    }
+    public static void SetAxisDirecTransform(string axis, Transform transform) => directTransforms[axis] = transform;
 
-    public static void SetAxisDirecTransform(string axis, Transform transform) => Axis(axis).directTransform = transform;
+    public static void SetAxisSensitivity(string axis, float sensitivity) => sensitivities[axis] = sensitivity;
 
-    public static void SetAxisSensitivity(string axis, float sensitivity) => Axis(axis).sensitivity = sensitivity;
-
-    public static float GetAxisSensitivity(string axis) => Axis(axis).sensitivity;
+    public static float GetAxisSensitivity(string axis) => sensitivities.GetValueOrDefault(axis);
 
     // A deactivated control's axes read 0.
-    public static float GetAxis(string axis) => deactivated.Contains(Axis(axis).control) ? 0 : Axis(axis).value;
+    public static float GetAxis(string axis) => deactivated.Contains(controls.GetValueOrDefault(axis, "")) ? 0 : values.GetValueOrDefault(axis);
 
     public static void SetControlActivated(string control, bool activated)
     {
@@ -43,7 +30,7 @@ public static class ETCInput
     // The stand-in's own: a finger on a control moves one of its axes.
     public static void SetAxisValue(string control, string axis, float value)
     {
-        Axis(axis).control = control;
-        Axis(axis).value = value;
+        controls[axis] = control;
+        values[axis] = value;
     }
 }

@@ -50,20 +50,19 @@ public static class Mathf
 
 public static class Random
 {
-    static System.Random random = new System.Random();
-    public static int RandomRange(int min, int max) => random.Next(min, max);
+    public static int RandomRange(int min, int max) => System.Random.Shared.Next(min, max);
 }
 
 public static class PlayerPrefs
 {
-    static Dictionary<string, float> floats = new Dictionary<string, float>();
+    static Dictionary<string, float> floats = new();
     public static float GetFloat(string key) => floats.GetValueOrDefault(key);
     public static void SetFloat(string key, float value) => floats[key] = value;
 }
 
 public static class Input
 {
-    internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+    internal static HashSet<KeyCode> held = new(), down = new();
     public static bool GetKey(KeyCode key) => held.Contains(key);
     public static bool GetKeyDown(KeyCode key) => down.Contains(key);
     // The stand-in's own: a key goes down, or up, before the next frame.
@@ -81,57 +80,42 @@ public class WaitForSeconds
     public WaitForSeconds(float seconds) => this.seconds = seconds;
 }
 
-// A pending Invoke, or a coroutine waiting.
-class Call
-{
-    public MonoBehaviour owner;
-    public string method;
-    public IEnumerator routine;
-    public float due;
-}
-
 public static class Time
 {
     public static float time;
-    internal static List<Call> invokes = new List<Call>(), routines = new List<Call>();
+    // Pending Invokes and waiting coroutines, each with its time.
+    internal static List<(MonoBehaviour owner, string method, IEnumerator routine, float due)> calls = new();
 
-    // Runs a coroutine to its next yield; a WaitForSeconds puts it off by that time, anything else a frame.
-    internal static void Resume(Call call)
+    // Runs a coroutine to its next yield; a WaitForSeconds puts the rest off by its time, anything else a frame.
+    internal static void Resume(MonoBehaviour owner, IEnumerator routine)
     {
-        if (call.routine.MoveNext())
-        {
-            call.due = time + ((call.routine.Current as WaitForSeconds)?.seconds ?? 0);
-            routines.Add(call);
-        }
-    }
-
-    static Call Due(List<Call> calls)
-    {
-        Call first = calls.FindAll(c => c.due <= time).MinBy(c => c.due);
-        calls.Remove(first);
-        return first;
+        if (routine.MoveNext())
+            calls.Add((owner, null, routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
     }
 
     // The stand-in's own: plays one frame of the given seconds: Start, clips, Invoke, coroutines, LateUpdate.
     public static void Frame(float seconds)
     {
         time += seconds;
-        List<Component> active = GameObject.all.FindAll(o => o.activeSelf).SelectMany(o => o.components).ToList();
-        foreach (Component c in active)
+        List<Component> active = GameObject.all.Where(o => o.activeSelf).SelectMany(o => o.components).ToList();
+        foreach (MonoBehaviour b in active.OfType<MonoBehaviour>().Where(b => !b.started))
         {
-            if (c is MonoBehaviour b && !b.started)
-            {
-                b.started = true;
-                b.Send("Start");
-            }
-            (c as Animation)?.Advance(seconds);
+            b.started = true;
+            b.Send("Start");
         }
-        for (Call call; (call = Due(invokes)) != null;)
-            call.owner.Send(call.method);
-        for (Call call; (call = Due(routines)) != null;)
-            Resume(call);
-        foreach (Component c in active)
-            (c as MonoBehaviour)?.Send("LateUpdate");
+        foreach (Animation animation in active.OfType<Animation>())
+            animation.Advance(seconds);
+        while (calls.Any(c => c.due <= time))
+        {
+            var call = calls.Where(c => c.due <= time).MinBy(c => c.due);
+            calls.Remove(call);
+            if (call.routine != null)
+                Resume(call.owner, call.routine);
+            else
+                call.owner.Send(call.method);
+        }
+        foreach (MonoBehaviour b in active.OfType<MonoBehaviour>())
+            b.Send("LateUpdate");
         Input.down.Clear();
     }
 }
@@ -146,10 +130,10 @@ public class Component
 
 public class GameObject
 {
-    internal static List<GameObject> all = new List<GameObject>();
-    internal List<Component> components = new List<Component>();
+    internal static List<GameObject> all = new();
+    internal List<Component> components = new();
     public string name;
-    public Transform transform = new Transform();
+    public Transform transform = new();
     public bool activeSelf = true;
 
     public GameObject(string name)
@@ -165,33 +149,21 @@ public class GameObject
         T component = new T { gameObject = this };
         components.Add(component);
         if (activeSelf)
-            Enable(component);
+            (component as MonoBehaviour)?.Enable();
         return component;
     }
 
-    // Deactivating stops the object's coroutines; activating sends Awake the first time, then OnEnable.
+    // Deactivating stops the object's coroutines.
     public void SetActive(bool value)
     {
         if (value == activeSelf)
             return;
         activeSelf = value;
         if (value)
-            components.ForEach(Enable);
+            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>())
+                b.Enable();
         else
-            Time.routines.RemoveAll(r => r.owner.gameObject == this);
-    }
-
-    static void Enable(Component component)
-    {
-        if (component is MonoBehaviour b)
-        {
-            if (!b.awake)
-            {
-                b.awake = true;
-                b.Send("Awake");
-            }
-            b.Send("OnEnable");
-        }
+            Time.calls.RemoveAll(c => c.routine != null && c.owner.gameObject == this);
     }
 }
 
@@ -199,21 +171,30 @@ public class MonoBehaviour : Component
 {
     internal bool awake, started;
 
+    // Awake the first time the behaviour is on an active object, OnEnable every time.
+    internal void Enable()
+    {
+        if (!awake)
+            Send("Awake");
+        awake = true;
+        Send("OnEnable");
+    }
+
     // Calls a method of the script by name, private ones too, as the engine does.
     internal void Send(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
 
-    public void Invoke(string methodName, float time) => Time.invokes.Add(new Call { owner = this, method = methodName, due = Time.time + time });
+    public void Invoke(string methodName, float time) => Time.calls.Add((this, methodName, null, Time.time + time));
 
-    public void CancelInvoke(string methodName) => Time.invokes.RemoveAll(c => c.owner == this && c.method == methodName);
+    public void CancelInvoke(string methodName) => Time.calls.RemoveAll(c => c.owner == this && c.method == methodName);
 
-    public void StartCoroutine(IEnumerator routine) => Time.Resume(new Call { owner = this, routine = routine });
+    public void StartCoroutine(IEnumerator routine) => Time.Resume(this, routine);
 
     public static void print(object message) => Console.WriteLine(message);
 }
 
 public class Animator : Component
 {
-    Dictionary<string, bool> bools = new Dictionary<string, bool>();
+    Dictionary<string, bool> bools = new();
     // The stand-in's own: the state last cross-faded to.
     public string state;
     public void CrossFade(string stateName, float transitionDuration) => state = stateName;
@@ -223,7 +204,7 @@ public class Animator : Component
 
 public class AnimationClip
 {
-    // Settable as the stand-in's own; Unity reads it off the clip.
+    // Settable as the stand-in's own.
     public float length;
 }
 
@@ -238,7 +219,7 @@ public class AnimationState
 // The legacy Animation: one clip plays at a time, once or looping.
 public class Animation : Component
 {
-    Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+    Dictionary<string, AnimationState> states = new();
     AnimationState playing;
     public WrapMode wrapMode;
 
@@ -257,11 +238,12 @@ public class Animation : Component
 
     public void Rewind(string animation) => this[animation].time = 0;
 
+    // Stopping, or a clip played once reaching its end, rewinds it.
     public void Stop(string animation)
     {
+        Rewind(animation);
         if (IsPlaying(animation))
             playing = null;
-        Rewind(animation);
     }
 
     internal void Advance(float seconds)
