@@ -1,5 +1,4 @@
-// The start: the host's part, as a scene would do it: a player and three weapons, frames played, and what
-// the scripts gave back printed.
+// The start: a scene's part for a player and three weapons, and what comes back.
 using System;
 using UnityEngine;
 
@@ -7,7 +6,7 @@ public static class Example
 {
     public static readonly string[] Clips = { "Idle", "IdleFire", "TakeIn", "TakeOut", "Fire", "Fire2", "Fire3A", "Fire3B", "Reload", "ReloadCycle", "ReloadStop", "SMGToSniper" };
 
-    // The player: its controller with the look holder, and FPSinput with the look slider.
+    // The player, as its scene holds it.
     public static FPSinput Player()
     {
         GameObject player = new GameObject("Player");
@@ -17,7 +16,7 @@ public static class Example
         return input;
     }
 
-    // A weapon, inactive until its fields are set: an Animator, or a legacy Animation with each clip 1 s long.
+    // A weapon, inactive until its fields are set; each legacy clip is 1 s long.
     public static WeaponAnimation Weapon(string name, bool animator)
     {
         GameObject weapon = new GameObject(name);
@@ -35,91 +34,81 @@ public static class Example
         return weaponAnimation;
     }
 
-    static void Play(float seconds, string step, FPScontroller motor)
+    static void Play(string step, FPScontroller motor)
     {
-        Time.Frame(seconds);
+        Time.Frame(0.02f);
         Console.WriteLine($"{step}: move {motor.inputMoveDirection}, run {motor.inputRun}, jump {motor.inputJump}, crouch {motor.inputCrouch}, prone {motor.inputProne}, look {WeaponManager.Look}");
     }
 
     static void Play(float seconds, string step, WeaponAnimation weapon)
     {
         Time.Frame(seconds);
-        Animator animator = weapon.GetComponent<Animator>();
         Animation clips = weapon.GetComponent<Animation>();
+        Animator animator = weapon.GetComponent<Animator>();
         string clip = Array.Find(Clips, c => clips?.IsPlaying(c) == true);
-        Console.WriteLine($"{step}: {weapon.name} " + (animator == null ? $"plays {clip} at speed {clips[clip]?.speed}, {clips.wrapMode}"
-            : $"state {animator.state}, Fire {animator.GetBool("Fire")}, block {animator.GetBool("block")}, SMGToSniper {animator.GetBool("SMGToSniper")}"));
+        Console.WriteLine($"{step}: {weapon.name} " + (clips != null ? $"plays {clip} at speed {clips[clip].speed}, {clips.wrapMode}"
+            : $"in {animator.state}, Fire {animator.GetBool("Fire")}, block {animator.GetBool("block")}, SMGToSniper {animator.GetBool("SMGToSniper")}"));
     }
 
     public static void Main()
     {
         FPSinput input = Player();
         FPScontroller motor = input.GetComponent<FPScontroller>();
-        Play(0.02f, "first launch", motor);
-        // The slider's change event.
+        Play("first launch", motor);
+        // As the controls' events would.
         input.SliderLook.value = 0.6f;
         input.SliderLookEvent();
         ETCInput.SetAxisValue("Joystick", "Vertical", 0.5f);
-        Play(0.02f, "slider at 0.6, stick half forward", motor);
+        Play("slider at 0.6, stick half forward", motor);
         motor.transform.rotation = new Quaternion(0, 0.70710677f, 0, 0.70710677f);
+        ETCInput.SetAxisValue("Joystick", "Vertical", 0);
         ETCInput.SetAxisValue("Joystick", "Horizontal", -1);
-        ETCInput.SetAxisValue("Joystick", "Vertical", 1);
-        Input.Press(KeyCode.LeftShift);
-        Input.Press(KeyCode.Space);
-        Input.Press(KeyCode.C);
-        Input.Press(KeyCode.LeftControl);
-        Play(0.02f, "turned right, stick full forward left, LeftShift, Space, C, LeftControl down", motor);
-        Play(0.02f, "keys held", motor);
+        foreach (KeyCode key in new[] { KeyCode.LeftShift, KeyCode.Space, KeyCode.C, KeyCode.LeftControl })
+            Input.Press(key);
+        Play("turned right, stick left, LeftShift, Space, C, LeftControl down", motor);
         Input.Release(KeyCode.LeftShift);
-        // The touch buttons' press and release events.
         input.skokZacatek();
         input.behZacatek();
-        Play(0.02f, "jump and run buttons held", motor);
+        Play("LeftShift up, keys held, jump and run buttons held", motor);
         input.skokKonec();
         input.behKonec();
-        Play(0.02f, "both let go", motor);
+        Play("let go", motor);
 
         WeaponAnimation rifle = Weapon("Rifle", false);
         rifle.gameObject.SetActive(true);
         Play(0, "drawn", rifle);
-        Play(1, "1 s on", rifle);
+        Play(1, "+1 s", rifle);
         rifle.Fire();
-        Play(0.5f, "fired, 0.5 s on", rifle);
+        Play(0.5f, "Fire, +0.5 s", rifle);
         rifle.Fire();
-        Play(0.75f, "fired again, 0.75 s on", rifle);
-        Play(0.5f, "0.5 s on", rifle);
-        rifle.Fire3();
-        Play(1, "swung, 1 s on", rifle);
+        Play(0.75f, "Fire, +0.75 s", rifle);
+        Play(0.5f, "+0.5 s", rifle);
         rifle.Reloading(2);
-        Play(0, "reloading in 2 s", rifle);
-        Play(1, "1 s on", rifle);
+        Play(0, "Reloading(2)", rifle);
         rifle.ExtraAnim();
-        Play(0, "extra clip", rifle);
+        Play(0, "ExtraAnim", rifle);
         rifle.takeOut();
-        Play(0, "holstered", rifle);
-        rifle.gameObject.SetActive(false);
+        Play(0, "takeOut", rifle);
 
         WeaponAnimation shotgun = Weapon("Hands+SPAS12", false);
         shotgun.gameObject.SetActive(true);
         shotgun.Reloading(2);
-        Play(0, "reloading", shotgun);
-        Play(0.3f, "0.3 s on", shotgun);
-        Play(1.95f, "1.95 s on", shotgun);
+        Play(0, "Reloading(2)", shotgun);
+        Play(0.3f, "+0.3 s", shotgun);
+        Play(1.95f, "+1.95 s", shotgun);
 
         WeaponAnimation knife = Weapon("Knife", true);
         knife.breakIdle = true;
         knife.gameObject.SetActive(true);
         Play(0, "drawn", knife);
-        Play(1, "1 s on", knife);
         knife.Fire();
         knife.block(true);
-        Play(0, "fired, blocking", knife);
+        Play(1, "Fire, block, +1 s", knife);
         knife.cancelFire();
         knife.block(false);
         for (int second = 1; !knife.GetComponent<Animator>().GetBool("SMGToSniper"); second++)
-            Play(1, $"{second} s idle", knife);
-        Play(0.5f, "0.5 s on", knife);
+            Play(1, $"unblocked, idle {second} s", knife);
         knife.takeOut();
-        Play(0, "holstered", knife);
+        Play(0, "takeOut", knife);
     }
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 // The player's controller: FPSinput writes its inputs every frame.
 public class FPScontroller : MonoBehaviour
 {
-    // The holder of the look camera.
     public GameObject lookObj;
     public Vector3 inputMoveDirection;
     public bool inputRun;

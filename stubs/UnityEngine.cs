@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine, which this machine lacks: the members the scripts call and the engine's part
-// they rely on. Members marked "stand-in's own" are not Unity's: the example and tests drive it with them.
+// Stand-in for the Unity engine: the members the scripts call and the engine's part they rely on. Members
+// marked "stand-in's own" are not Unity's: the example and tests drive it with them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,9 +15,9 @@ public struct Vector3
 {
     public float x, y, z;
     public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
-    public static Vector3 zero => new Vector3(0, 0, 0);
+    public static Vector3 zero => new();
     public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
-    public static Vector3 operator *(Vector3 v, float d) => new Vector3(v.x * d, v.y * d, v.z * d);
+    public static Vector3 operator *(Vector3 v, float d) => new(v.x * d, v.y * d, v.z * d);
     public static Vector3 operator /(Vector3 v, float d) => v * (1 / d);
     public static bool operator ==(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z).magnitude < 1e-5f;
     public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
@@ -30,17 +30,16 @@ public struct Quaternion
 {
     public float x, y, z, w;
     public Quaternion(float x, float y, float z, float w) => (this.x, this.y, this.z, this.w) = (x, y, z, w);
-    // v + 2w(q x v) + 2q x (q x v), q being (x, y, z).
     public static Vector3 operator *(Quaternion q, Vector3 v)
     {
-        float tx = 2 * (q.y * v.z - q.z * v.y), ty = 2 * (q.z * v.x - q.x * v.z), tz = 2 * (q.x * v.y - q.y * v.x);
-        return new Vector3(v.x + q.w * tx + q.y * tz - q.z * ty, v.y + q.w * ty + q.z * tx - q.x * tz, v.z + q.w * tz + q.x * ty - q.y * tx);
+        System.Numerics.Vector3 r = System.Numerics.Vector3.Transform(new(v.x, v.y, v.z), new System.Numerics.Quaternion(q.x, q.y, q.z, q.w));
+        return new(r.X, r.Y, r.Z);
     }
 }
 
 public class Transform
 {
-    public Quaternion rotation = new Quaternion(0, 0, 0, 1);
+    public Quaternion rotation = new(0, 0, 0, 1);
 }
 
 public static class Mathf
@@ -83,17 +82,16 @@ public class WaitForSeconds
 public static class Time
 {
     public static float time;
-    // Pending Invokes and waiting coroutines, each with its time.
     internal static List<(MonoBehaviour owner, string method, IEnumerator routine, float due)> calls = new();
 
-    // Runs a coroutine to its next yield; a WaitForSeconds puts the rest off by its time, anything else a frame.
+    // Runs a coroutine to its next yield; a WaitForSeconds delays the rest.
     internal static void Resume(MonoBehaviour owner, IEnumerator routine)
     {
         if (routine.MoveNext())
             calls.Add((owner, null, routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
     }
 
-    // The stand-in's own: plays one frame of the given seconds: Start, clips, Invoke, coroutines, LateUpdate.
+    // The stand-in's own: plays one frame of the given seconds.
     public static void Frame(float seconds)
     {
         time += seconds;
@@ -103,11 +101,8 @@ public static class Time
             b.started = true;
             b.Send("Start");
         }
-        foreach (Animation animation in active.OfType<Animation>())
-            animation.Advance(seconds);
-        while (calls.Any(c => c.due <= time))
+        while (calls.Count > 0 && calls.MinBy(c => c.due) is var call && call.due <= time)
         {
-            var call = calls.Where(c => c.due <= time).MinBy(c => c.due);
             calls.Remove(call);
             if (call.routine != null)
                 Resume(call.owner, call.routine);
@@ -171,7 +166,7 @@ public class MonoBehaviour : Component
 {
     internal bool awake, started;
 
-    // Awake the first time the behaviour is on an active object, OnEnable every time.
+    // Awake the first time the object is active, OnEnable every time.
     internal void Enable()
     {
         if (!awake)
@@ -180,7 +175,7 @@ public class MonoBehaviour : Component
         Send("OnEnable");
     }
 
-    // Calls a method of the script by name, private ones too, as the engine does.
+    // Calls a method by name, private ones too, as the engine does.
     internal void Send(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
 
     public void Invoke(string methodName, float time) => Time.calls.Add((this, methodName, null, Time.time + time));
@@ -216,7 +211,7 @@ public class AnimationState
     public float length => clip.length;
 }
 
-// The legacy Animation: one clip plays at a time, once or looping.
+// The legacy Animation: the clip last played plays until stopped; nothing is drawn, so time stands.
 public class Animation : Component
 {
     Dictionary<string, AnimationState> states = new();
@@ -229,33 +224,14 @@ public class Animation : Component
 
     public bool IsPlaying(string name) => playing?.name == name;
 
-    public void Play(string animation)
-    {
-        if (playing != null && !IsPlaying(animation))
-            Stop(playing.name);
-        playing = this[animation];
-    }
+    public void Play(string animation) => playing = this[animation];
 
     public void Rewind(string animation) => this[animation].time = 0;
 
-    // Stopping, or a clip played once reaching its end, rewinds it.
     public void Stop(string animation)
     {
         Rewind(animation);
         if (IsPlaying(animation))
             playing = null;
-    }
-
-    internal void Advance(float seconds)
-    {
-        if (playing == null)
-            return;
-        playing.time += seconds * playing.speed;
-        if (playing.time < playing.length)
-            return;
-        if (wrapMode == WrapMode.Loop)
-            playing.time %= playing.length;
-        else
-            Stop(playing.name);
     }
 }
