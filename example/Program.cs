@@ -103,11 +103,11 @@ public static class Example
         Play(0, "drawn", knife);
         knife.Fire();
         knife.block(true);
-        Play(1, "Fire, block, +1 s", knife);
+        Play(1.25f, "Fire, block, +1.25 s", knife);
         knife.cancelFire();
         knife.block(false);
-        for (int second = 1; !knife.GetComponent<Animator>().GetBool("SMGToSniper"); second++)
-            Play(1, $"unblocked, idle {second} s", knife);
+        for (int second = 1; second < 10 && !knife.GetComponent<Animator>().GetBool("SMGToSniper"); second++)
+            Play(1, $"unblocked, idle {second + 0.25} s", knife);
         knife.takeOut();
         Play(0, "takeOut", knife);
     }

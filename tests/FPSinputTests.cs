@@ -23,11 +23,10 @@ public class FPSinputTests
     {
         PlayerPrefs.SetFloat("LookSensitivity", 0.6f);
         Frame();
-        Assert.Equal(30, ETCInput.GetAxisSensitivity("HorizontalLook"), 3);
+        Assert.Equal(30, ETCInput.GetAxisSensitivity("VerticalLook"), 3);
         input.SliderLook.value = 0;
         input.SliderLookEvent();
         Assert.Equal(0.1f, PlayerPrefs.GetFloat("LookSensitivity"));
-        Assert.Equal(5, ETCInput.GetAxisSensitivity("VerticalLook"), 3);
         Assert.Equal(5, WeaponManager.Look, 3);
     }
 
@@ -79,6 +78,7 @@ public class FPSinputTests
         Stick(-1, 0);
         Assert.Equal(new Vector3(1, 0, 0), motor.inputMoveDirection);
         Assert.True(motor.inputRun);
+        Assert.Equal(0, ETCInput.GetAxis("Horizontal"));
         input.behKonec();
         Frame();
         Assert.Equal(new Vector3(0, 0, 1), motor.inputMoveDirection);

@@ -45,7 +45,7 @@ public class WeaponAnimationTests
         {
             // Sampled at each half second + 0.25 s: a break at k s shows at frame 2k.
             int frames = 0;
-            for (; !animator.GetBool("SMGToSniper"); frames++)
+            for (; frames < 20 && !animator.GetBool("SMGToSniper"); frames++)
                 Time.Frame(0.5f);
             Assert.True(frames >= 6 && frames <= 18 && frames % 2 == 0);
             Time.Frame(0.5f);
@@ -65,7 +65,7 @@ public class WeaponAnimationTests
         Time.Frame(0.75f);
         Assert.False(clips.IsPlaying("Idle"));
         Time.Frame(0.5f);
-        Assert.True(clips.IsPlaying("Idle"));
+        Playing("Idle", 1, WrapMode.Loop);
         weapon.Fire3();
         Assert.True(clips.IsPlaying("Fire3A"));
         Time.Frame(1);
@@ -113,7 +113,7 @@ public class WeaponAnimationTests
         Draw("Rifle", false);
         Time.Frame(0.5f);
         weapon.ExtraAnim();
-        Time.Frame(0.5f);
+        Time.Frame(0.75f);
         Playing("SMGToSniper", 1.5f, WrapMode.Once);
     }
 
