@@ -1,4 +1,4 @@
-// The start: a scene's part for a player and three weapons, and what comes back.
+// The start: a scene's part for a player and three weapons.
 using System;
 using UnityEngine;
 

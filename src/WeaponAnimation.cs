@@ -97,6 +97,7 @@ public class WeaponAnimation : MonoBehaviour
             // Each shot cancels the earlier pending idle, so rapid fire returns to idle only after
             // the last shot's clip ends.
             CancelInvoke("idle");
+            CancelInvoke("idleCrowbar");
             GetComponent<Animation>().Rewind(Shoot);
             GetComponent<Animation>()[Shoot].speed = FireAnimationSpeed;
             GetComponent<Animation>().Play(Shoot);
@@ -109,6 +110,7 @@ public class WeaponAnimation : MonoBehaviour
     public void Fire2()
     {
         CancelInvoke("idle");
+        CancelInvoke("idleCrowbar");
         GetComponent<Animation>().Rewind(Shoot2);
         GetComponent<Animation>()[Shoot2].speed = FireAnimationSpeed;
         GetComponent<Animation>().Play(Shoot2);
@@ -120,6 +122,7 @@ public class WeaponAnimation : MonoBehaviour
     public void Fire3()
     {
         CancelInvoke("idle");
+        CancelInvoke("idleCrowbar");
         GetComponent<Animation>().Rewind(Shoot3A);
         GetComponent<Animation>()[Shoot3A].speed = FireAnimationSpeed;
         GetComponent<Animation>().Play(Shoot3A);
@@ -132,6 +135,7 @@ public class WeaponAnimation : MonoBehaviour
     public void Fire4()
     {
         CancelInvoke("idle");
+        CancelInvoke("idleCrowbar");
         GetComponent<Animation>().Rewind(Shoot3B);
         GetComponent<Animation>()[Shoot3B].speed = FireAnimationSpeed;
         GetComponent<Animation>().Play(Shoot3B);

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: the members the scripts call and the engine's part they rely on. Members
-// marked "stand-in's own" are not Unity's: the example and tests drive it with them.
+// Stand-in for the Unity engine: the members the scripts call and the engine's part they rely on.
+// Members marked "stand-in's own" are not Unity's.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -95,8 +95,8 @@ public static class Time
     public static void Frame(float seconds)
     {
         time += seconds;
-        List<Component> active = GameObject.all.Where(o => o.activeSelf).SelectMany(o => o.components).ToList();
-        foreach (MonoBehaviour b in active.OfType<MonoBehaviour>().Where(b => !b.started))
+        List<MonoBehaviour> active = GameObject.all.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+        foreach (MonoBehaviour b in active.Where(b => !b.started))
         {
             b.started = true;
             b.Send("Start");
@@ -109,7 +109,7 @@ public static class Time
             else
                 call.owner.Send(call.method);
         }
-        foreach (MonoBehaviour b in active.OfType<MonoBehaviour>())
+        foreach (MonoBehaviour b in active)
             b.Send("LateUpdate");
         Input.down.Clear();
     }
@@ -211,7 +211,7 @@ public class AnimationState
     public float length => clip.length;
 }
 
-// The legacy Animation: the clip last played plays until stopped; nothing is drawn, so time stands.
+// The legacy Animation: the clip last played plays until stopped; time stands.
 public class Animation : Component
 {
     Dictionary<string, AnimationState> states = new();

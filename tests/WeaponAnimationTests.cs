@@ -43,7 +43,7 @@ public class WeaponAnimationTests
         Assert.Equal("Idle", animator.state);
         for (int breaks = 0; breaks < 2; breaks++)
         {
-            // Sampled at each half second + 0.25 s: a break at k s shows at frame 2k.
+            // A break at k whole seconds shows at frame 2k.
             int frames = 0;
             for (; frames < 20 && !animator.GetBool("SMGToSniper"); frames++)
                 Time.Frame(0.5f);
@@ -67,8 +67,11 @@ public class WeaponAnimationTests
         Time.Frame(0.5f);
         Playing("Idle", 1, WrapMode.Loop);
         weapon.Fire3();
+        Time.Frame(0.5f);
+        weapon.Fire3();
+        Time.Frame(0.75f);
         Assert.True(clips.IsPlaying("Fire3A"));
-        Time.Frame(1);
+        Time.Frame(0.25f);
         Playing("IdleFire", 1, WrapMode.Loop);
     }
 
