@@ -64,7 +64,7 @@ public class WeaponAnimation : MonoBehaviour
 
     private IEnumerator idleBreak()
     {
-        yield return new WaitForSeconds((float)UnityEngine.Random.RandomRange(3, 10));
+        yield return new WaitForSeconds(UnityEngine.Random.RandomRange(3, 10));
         this.anim.SetBool(ExtraAnimation, true);
         yield return new WaitForSeconds(0.5f);
         this.anim.SetBool(ExtraAnimation, false);
